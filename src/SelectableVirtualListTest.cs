@@ -27,10 +27,18 @@ namespace SearchableSelectableVirtualListTest
             // SelectAll followed by two removals leaves 1000 - 2 = 998 selected items.
             _list.SelectAll();
             _list.RemoveAt(0);
-            // After RemoveAt(0) the list has 999 items, so index 999 is past the last. The test
-            // still expects the selected count to drop to 998.
-            _list.RemoveAt(999);
+            // After RemoveAt(0) the list has 999 items, so the last is at 998.
+            _list.RemoveAt(998);
             Assert.That(_list.SelectedVirtualList.Count, Is.EqualTo(998));
+        }
+
+        [Test]
+        public void SelectedVirtualListLeavesOutDeSelected()
+        {
+            _list.SelectAll();
+            _list[0].IsSelected = false;
+            Assert.That(_list.SelectedVirtualList.Count, Is.EqualTo(999));
+            Expect(_list.SelectedVirtualList[0].ID, EqualTo(999));
         }
 
         [Test]

@@ -302,10 +302,22 @@ namespace SearchableSelectableVirtualListTest
             _list.RemoveAt(5);
             _list.RemoveAt(6);
 
-            // The list starts at 999; the expectations check 998, 996 and 993 here.
-            Expect(_list[0].ID, EqualTo(998));
-            Expect(_list[1].ID, EqualTo(996));
-            Expect(_list[2].ID, EqualTo(993));
+            Expect(_list[0].ID, EqualTo(999));
+            Expect(_list[1].ID, EqualTo(997));
+            Expect(_list[2].ID, EqualTo(996));
+        }
+
+        [Test]
+        public void PositionsAfterRemovals()
+        {
+            _list.RemoveAt(0);
+            _list.Remove(new MyClass(950));
+
+            // ID 900 is at index 100; the two removals before it move it to position 98, and ID 950
+            // goes back to index 50, position 49.
+            Expect(_list.IndexOf(new MyClass(900)), EqualTo(98));
+            Expect(_list.Add((object)new MyClass(950)), EqualTo(49));
+            Assert.That(() => _list[999], Throws.TypeOf<ArgumentOutOfRangeException>());
         }
 
         [Test]
@@ -323,7 +335,7 @@ namespace SearchableSelectableVirtualListTest
             enumerator.MoveNext();
             if (enumerator.Current != null)
             {
-                Expect(enumerator.Current.ID, EqualTo(999));
+                Expect(enumerator.Current.ID, EqualTo(1000));
             }
         }        
     }

@@ -1,0 +1,7 @@
+namespace SearchableSelectableVirtualList
+{
+    public interface ISelectable
+    {
+        bool IsSelected { get; set; }
+    }
+}
